@@ -1,0 +1,31 @@
+using UnityEngine;
+
+
+public class EraserZone : MonoBehaviour
+{
+    public LayerMask filter;
+    private int totalDestruction;
+    public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
+    // Start is called before the first frame update
+    void Start()
+    {
+        
+    }
+
+    // Update is called once per frame
+    void Update()
+    {
+        Collider[] collision = Physics.OverlapBox(bounds.center + transform.position, bounds.extents, transform.rotation, filter);
+        foreach(Collider col in collision){
+            Destroy(col.gameObject);
+            this.totalDestruction++;
+        }
+    }
+
+    private void OnDrawGizmos(){
+        Color old = Gizmos.color;
+        Gizmos.color = Color.red;
+        Gizmos.DrawWireCube(bounds.center + transform.position, bounds.size);
+        Gizmos.color = old;
+    }
+}
