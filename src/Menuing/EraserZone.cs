@@ -4,7 +4,7 @@ using UnityEngine;
 public class EraserZone : MonoBehaviour
 {
     public LayerMask filter;
-    private int totalDestruction;
+    private int totalDestroyed;
     public Bounds bounds = new Bounds(Vector3.zero, Vector3.one);
     // Start is called before the first frame update
     void Start()
@@ -15,10 +15,10 @@ public class EraserZone : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        Collider[] collision = Physics.OverlapBox(bounds.center + transform.position, bounds.extents, transform.rotation, filter);
-        foreach(Collider col in collision){
+        Collider[] colliders = Physics.OverlapBox(bounds.center + transform.position, bounds.extents, transform.rotation, filter);
+        foreach(Collider col in colliders){
             Destroy(col.gameObject);
-            this.totalDestruction++;
+            this.totalDestroyed++;
         }
     }
 
